@@ -76,10 +76,9 @@ namespace AccessFiles.Ams
     [StructLayout(LayoutKind.Sequential, Pack = 1, Size = 2092)]
     public struct ST_AmsRouteSystemEntry
     {
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 44)]
         private ST_AmsRouteEntryHead head;
 
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 2048)]
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 2048)]
         public byte[] arrData;
     }
 
