@@ -156,8 +156,8 @@ namespace AccessFiles.Ams
     {
         public int length;
 
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-        public string b;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+        public byte[] b;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -238,8 +238,8 @@ namespace AccessFiles.Ams
         [MarshalAs(UnmanagedType.I4)]
         public int uiAddrLen;
 
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-        public string arrAddr;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+        public byte[] arrAddr;
 
         [MarshalAs(UnmanagedType.I4)]
         public int dwIndex;

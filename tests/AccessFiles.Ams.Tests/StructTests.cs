@@ -115,6 +115,7 @@ namespace AccessFiles.Ams.Tests
         {
             byte[] block = new byte[519];
             Put(block, 1, "eth0");
+            new byte[] { 0x00, 0x1B, 0xC5, 0, 0, 1 }.CopyTo(block, 397);
             Put(block, 409, 6);
             Put(block, 413, "127.0.0.1");
             Put(block, 429, "255.0.0.0");
@@ -123,6 +124,7 @@ namespace AccessFiles.Ams.Tests
             var info = Read<ST_IPAdapterInfo>(block);
 
             Assert.Equal("eth0", info.sAdapterName);
+            Assert.Equal(new byte[] { 0x00, 0x1B, 0xC5, 0, 0, 1, 0, 0 }, info.physAddr.b);
             Assert.Equal(E_MIB_IF_Type.MIB_IF_TYPE_ETHERNET, info.eType);
             Assert.Equal("127.0.0.1", info.sIpAddr);
             Assert.Equal("255.0.0.0", info.sSubNet);
@@ -132,6 +134,7 @@ namespace AccessFiles.Ams.Tests
         public void IP_ADAPTER_INFO_Is640BytesWithAddressListsAt428And468()
         {
             byte[] block = new byte[640];
+            new byte[] { 0x00, 0x1B, 0xC5, 0, 0, 1 }.CopyTo(block, 404);
             Put(block, 432, "127.0.0.1");
             Put(block, 472, "127.0.0.254");
             Put(block, 636, 1700000000);
@@ -140,6 +143,7 @@ namespace AccessFiles.Ams.Tests
             Assert.Equal(640, Marshal.SizeOf<ST_IP_ADAPTER_INFO>());
             var info = Read<ST_IP_ADAPTER_INFO>(block);
 
+            Assert.Equal(new byte[] { 0x00, 0x1B, 0xC5, 0, 0, 1, 0, 0 }, info.arrAddr);
             Assert.Equal("127.0.0.1", info.stIpAddrList.sIpAddr);
             Assert.Equal("127.0.0.254", info.stGatewayList.sIpAddr);
             Assert.Equal(1700000000, info.tLeaseExp);
